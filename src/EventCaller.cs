@@ -298,6 +298,7 @@ public class EventCaller : MonoBehaviour
 
     public void birdahagosterme()
     {
+        PlayerPrefs.SetInt("birdaha", bdahacheck.isOn ? 1 : 0);
     }
 
     public void openCrazyRockets()

@@ -65,19 +65,19 @@ public class LevelEditor : MonoBehaviour {
 			// Floor label comes from level height: below 3 is floor 1, below 7 floor 2, below 13
 			// floor 3; higher keeps the old text.
 			if (currentlevel.position.y < 3) {
-				if (PlayerPrefs.GetInt ("lang") == 0) {
+				if (PlayerPrefs.GetInt ("lan") == 1) {
 					katyardim.text = "kat 1";
 				} else {
 					katyardim.text = "floor 1";
 				}
 			} else if (currentlevel.position.y < 7) {
-				if (PlayerPrefs.GetInt ("lang") == 0) {
+				if (PlayerPrefs.GetInt ("lan") == 1) {
 					katyardim.text = "kat 2";
 				} else {
 					katyardim.text = "floor 2";
 				}
 			} else if (currentlevel.position.y < 13) {
-				if (PlayerPrefs.GetInt ("lang") == 0) {
+				if (PlayerPrefs.GetInt ("lan") == 1) {
 					katyardim.text = "kat 3";
 				} else {
 					katyardim.text = "floor 3";
@@ -215,19 +215,19 @@ public class LevelEditor : MonoBehaviour {
 				Time.timeScale = 1;
 				if (!Parkur.pb) {
 					if (currentlevel.position.y < 3) {
-						if (PlayerPrefs.GetInt ("lang") == 0) {
+						if (PlayerPrefs.GetInt ("lan") == 1) {
 							katyardim.text = "kat 1";
 						} else {
 							katyardim.text = "floor 1";
 						}
 					} else if (currentlevel.position.y < 7) {
-						if (PlayerPrefs.GetInt ("lang") == 0) {
+						if (PlayerPrefs.GetInt ("lan") == 1) {
 							katyardim.text = "kat 2";
 						} else {
 							katyardim.text = "floor 2";
 						}
 					} else if (currentlevel.position.y < 13) {
-						if (PlayerPrefs.GetInt ("lang") == 0) {
+						if (PlayerPrefs.GetInt ("lan") == 1) {
 							katyardim.text = "kat 3";
 						} else {
 							katyardim.text = "floor 3";
