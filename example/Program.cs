@@ -86,7 +86,8 @@ public static class Program
                 break;
             case "get":
                 string[] path = w[1].Split('.');
-                (Type type, object target) = Targets(path[0]).First(t => Member(t.type, path[1]) != null);
+                (Type type, object target) = Targets(path[0]).FirstOrDefault(t => Member(t.type, path[1]) != null);
+                if (type == null) throw new Exception("no member " + w[1]);
                 object value = Value(Member(type, path[1]), target);
                 foreach (string p in path.Skip(2)) value = Value(Member(value.GetType(), p), value);
                 Console.WriteLine(Format(value));

@@ -313,15 +313,18 @@ public static class Scenes
         return look;
     }
 
-    // A normal level: the spot itself, its bouncing marker "ok", and every tenth a trailer to hitch
-    // first. Levels run 10 apart on three floors: y 0, 4 and 8.
+    // A normal level: the spot itself, lying turned 90 about x as LevelEditor's restart expects, so
+    // its local -z is up: its marker "ok" bounces 8 above it. Every tenth level has a trailer to
+    // hitch first, 15 behind the spot. Levels run 10 apart on three floors: y 0, 4 and 8.
     static Transform Level(int i, Transform root, GameObject bagla)
     {
         Transform l = At(Obj("level" + i, root), i % 26 * 10, i / 26 * 4, 0).transform;
+        l.localEulerAngles = new Vector3(90, 0, 0);
         At(Obj("ok", l), 0, 0, -8).AddComponent<pingpong>().z = -8;
         if (i % 10 == 9)
         {
-            GameObject t = At(Obj("trailer", l), 0, 0, -15);
+            GameObject t = At(Obj("trailer", l), 0, -15, 0);
+            t.transform.localEulerAngles = new Vector3(-90, 0, 0);
             t.AddComponent<ConfigurableJoint>();
             t.AddComponent<Rigidbody>();
             t.AddComponent<Collider>();

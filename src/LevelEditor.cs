@@ -210,6 +210,7 @@ public class LevelEditor : MonoBehaviour {
 				currentlevel = leveller [MenuLevelEditor.i];
 				findtrailer ();
 				maviok = leveller [x].Find ("ok");
+				maviokping = maviok.GetComponent<pingpong> ();
 				timer.reset = true;
                 parkManager.parketti = false;
 				Time.timeScale = 1;

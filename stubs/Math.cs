@@ -55,12 +55,12 @@ namespace UnityEngine
         {
             get
             {
-                float m12 = 2 * (y * z - w * x);
-                float ex = (float)Math.Asin(Math.Clamp(-m12, -1, 1)), ey, ez = 0;
-                if (Math.Abs(m12) < 0.9999f)
+                float m12 = 2 * (y * z - w * x), m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
+                float cx = (float)Math.Sqrt(m10 * m10 + m11 * m11), ex = (float)Math.Atan2(-m12, cx), ey, ez = 0;
+                if (cx > 0.0001f)
                 {
                     ey = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-                    ez = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                    ez = (float)Math.Atan2(m10, m11);
                 }
                 else ey = (float)Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
                 float Deg(float r)

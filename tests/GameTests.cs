@@ -151,6 +151,7 @@ public class GameTests : Oyun
         Assert.Equal(0, CarSpawner.currcar.transform.eulerAngles.z, 3);
         Frames(30);
         Assert.Equal(LevelEditor.instance.leveller[2].position + new Vector3(0, 2, 0), CarSpawner.currcar.transform.position);
+        Assert.Equal(0, CarSpawner.currcar.transform.eulerAngles.x, 2);
         Assert.False(ParkManager.instance.parketti);
         Assert.True(Timerkr.instance.sure < 0.1f);
     }
@@ -203,6 +204,17 @@ public class GameTests : Oyun
         tr.attach();
         Assert.True(LevelEditor.instance.looktrailer);
         Assert.Null(tr.cj.connectedBody);
+    }
+
+    [Fact]
+    public void MarkerBouncesOverTheTrailerAfterNextLevel()
+    {
+        Open("OtoparkNormal", 8);
+        Park(5);
+        LevelEditor.instance.StartNextLevel();
+        Frames(60);
+        Transform trailer = LevelEditor.instance.trailer;
+        Assert.InRange(LevelEditor.instance.maviok.localPosition.z, trailer.localPosition.z - 5, trailer.localPosition.z - 4);
     }
 
     [Fact]
@@ -271,7 +283,8 @@ public class GameTests : Oyun
     [InlineData(1, 1.5f)]
     public void DayOrNightLookIsApplied(int gg, float light)
     {
-        PlayerPrefs.SetInt("gg", gg);
+        Load("Menu");
+        Get<EventCaller>().gecegunduz(gg);
         Load("Otoparktestsurusu");
         DayNight dn = Get<DayNight>();
         string look = gg == 0 ? "gunduz" : "gece";

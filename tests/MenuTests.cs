@@ -255,7 +255,7 @@ public class MenuTests : Oyun
         Load("Menu");
         cameraScript cam = Get<cameraScript>();
         cam.SetStartPosition(Find("nokta1").transform);
-        Assert.False(Find("anamenu") != null);
+        Assert.Null(Find("anamenu"));
         Frames(120);
         Assert.True(Vector3.Distance(cam.handheld.transform.position, Find("nokta1").transform.position) < 0.02f);
         Input.SetAxis("Mouse X", -1);
