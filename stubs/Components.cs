@@ -63,7 +63,5 @@ namespace UnityEngine
         public void SetColor(string property, Color value) => values[property] = value;
         public void SetFloat(string property, float value) => values[property] = value;
         public Texture GetTexture(string property) => values.TryGetValue(property, out object v) ? (Texture)v : null;
-        public Color GetColor(string property) => values.TryGetValue(property, out object v) ? (Color)v : default;
-        public float GetFloat(string property) => values.TryGetValue(property, out object v) ? (float)v : 0;
     }
 }

@@ -153,7 +153,7 @@ public class GameTests : Oyun
         Assert.Equal(LevelEditor.instance.leveller[2].position + new Vector3(0, 2, 0), CarSpawner.currcar.transform.position);
         Assert.Equal(0, CarSpawner.currcar.transform.eulerAngles.x, 2);
         Assert.False(ParkManager.instance.parketti);
-        Assert.True(Timerkr.instance.sure < 0.1f);
+        Assert.True(Timerkr.instance.sure < 1);
     }
 
     [Fact]

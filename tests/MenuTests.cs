@@ -95,7 +95,7 @@ public class MenuTests : Oyun
         PlayerPrefsX.SetIntArray("kupamenusy", Enumerable.Repeat(1, 75).ToArray());
         PlayerPrefs.SetFloat("saniye", 59.99f);
         PlayerPrefs.SetInt("dakika", 59);
-        Load("Menu", 2);
+        Load("Menu", 3);
         Assert.Equal("%20", Find<Text>("oyunyuzde").text);
         Assert.Equal("75/375", Find<Text>("topkupa").text);
         Assert.Equal("1 : 0 : 0", Find<Text>("oynsure").text);
