@@ -176,10 +176,12 @@ public static class Scenes
 
         Panel(Obj("ayarlar", canvas), lerp.lerptype.position);
         Panel(Obj("magaza", canvas), lerp.lerptype.scale).transform.localScale = new Vector3(0, 0, 0);
-        Add<Image>("parayok", canvas).color = new Color(1, 1, 1, 0);
-        Panel(GameObject.Find("parayok"), lerp.lerptype.alpha);
-        Txt("ipucu", canvas, "Park without touching the cones").color = new Color(1, 1, 1, 0);
-        Panel(GameObject.Find("ipucu"), lerp.lerptype.alphatext);
+        Image parayok = Add<Image>("parayok", canvas);
+        parayok.color = new Color(1, 1, 1, 0);
+        Panel(parayok.gameObject, lerp.lerptype.alpha);
+        Text ipucu = Txt("ipucu", canvas, "Park without touching the cones");
+        ipucu.color = new Color(1, 1, 1, 0);
+        Panel(ipucu.gameObject, lerp.lerptype.alphatext);
 
         Add<ReklamInterstitial>("reklam");
         Reklamuyari(canvas);
@@ -245,8 +247,8 @@ public static class Scenes
             le.katyardim = Txt("katyardim", le.katyr.transform);
             le.fadeobj = Add<Image>("fade", canvas);
             le.fadeobj.color = new Color(0, 0, 0, 0);
-            Add<Image>("parkyeri", canvas);
-            Add<ParkManager>("parkmanager").lerpit = new[] { Panel(GameObject.Find("parkyeri"), lerp.lerptype.alpha) };
+            lerp parkyeri = Panel(Add<Image>("parkyeri", canvas).gameObject, lerp.lerptype.alpha);
+            Add<ParkManager>("parkmanager").lerpit = new[] { parkyeri };
             Timerkr tk = Add<Timerkr>("timer");
             tk.nextrestart = new[] { Btn("sonraki", canvas, "EventCallerOtopark.NextLevel", "LevelEditor.StartNextLevel").gameObject, Btn("tekrar", canvas).gameObject };
             tk.levcomptext = Txt("levcomptext", canvas);
