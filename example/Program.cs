@@ -43,7 +43,7 @@ public static class Program
         }
     }
 
-    static void Run(string[] w)
+    public static void Run(string[] w)
     {
         if (w.Length == 0) return;
         switch (w[0])
@@ -79,7 +79,9 @@ public static class Program
             case "enter":
             case "stay":
             case "exit":
-                Find(w[1]).SendMessage("OnTrigger" + char.ToUpper(w[0][0]) + w[0][1..], Find(w[2]).GetComponent<Collider>());
+                // As in Unity, no message while either collider is missing or disabled.
+                Collider a = Find(w[1]).GetComponent<Collider>(), b = Find(w[2]).GetComponent<Collider>();
+                if (a != null && a.enabled && b != null && b.enabled) a.gameObject.SendMessage("OnTrigger" + char.ToUpper(w[0][0]) + w[0][1..], b);
                 break;
             case "show":
                 Show();
@@ -114,8 +116,8 @@ public static class Program
     static MemberInfo Member(Type t, string name) => t.GetMember(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).FirstOrDefault(m => m is FieldInfo || m is PropertyInfo);
     static object Value(MemberInfo m, object target) => m is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)m).GetValue(target);
 
-    // Calls a public method as the UI would: a handler behind a toggle flips it first, and one behind
-    // a hidden or disabled element can't be clicked.
+    // Calls a public method as the UI would: a click on a toggle only flips it, and its listener calls
+    // the handler; one behind a hidden or disabled element can't be clicked.
     static void Call(string[] w)
     {
         int dot = w[0].IndexOf('.');
@@ -123,7 +125,11 @@ public static class Program
         if (Scenes.ui.TryGetValue(string.Join(" ", w), out Selectable s) || Scenes.ui.TryGetValue(w[0], out s))
         {
             if (!s.gameObject.activeInHierarchy || !s.interactable) throw new Exception(s.gameObject.name + " can't be clicked now");
-            if (s is Toggle toggle) toggle.isOn = !toggle.isOn;
+            if (s is Toggle toggle)
+            {
+                toggle.isOn = !toggle.isOn;
+                return;
+            }
         }
         foreach ((Type type, object target) in Targets(w[0][..dot]))
         {

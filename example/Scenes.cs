@@ -60,7 +60,13 @@ public static class Scenes
         foreach (string call in calls) ui[call] = s;
         return s;
     }
-    static Toggle Tgl(string name, Transform parent, string call) => Click<Toggle>(name, parent, true, call);
+    // A toggle whose On Value Changed calls its handler, as the scene file wires it.
+    static Toggle Tgl(string name, Transform parent, string call, UnityEngine.Events.UnityAction handler)
+    {
+        Toggle t = Click<Toggle>(name, parent, true, call);
+        t.onValueChanged.AddListener(on => handler());
+        return t;
+    }
     static Button Btn(string name, Transform parent, params string[] calls) => Click<Button>(name, parent, true, calls);
     static lerp Panel(GameObject g, lerp.lerptype type)
     {
@@ -95,11 +101,11 @@ public static class Scenes
         GameObject[] wheels = Many(17, i => Obj("teker" + i, prefabs));
 
         EventCaller ec = Add<EventCaller>("eventcaller");
-        ec.soundcheck = Tgl("ses", canvas, "EventCaller.ses");
-        ec.sensorcheck = Many(3, i => Tgl("sensor" + i, canvas, "EventCaller.sensorcs " + i));
-        ec.dil = Many(2, i => Tgl("dil" + i, canvas, "EventCaller.SetDil " + i));
-        ec.lookback = Many(2, i => Tgl("lookback" + i, canvas, "EventCaller.SetLookBack " + i));
-        ec.bdahacheck = Tgl("birdaha", canvas, "EventCaller.birdahagosterme");
+        ec.soundcheck = Tgl("ses", canvas, "EventCaller.ses", ec.ses);
+        ec.sensorcheck = Many(3, i => Tgl("sensor" + i, canvas, "EventCaller.sensorcs " + i, () => ec.sensorcs(i)));
+        ec.dil = Many(2, i => Tgl("dil" + i, canvas, "EventCaller.SetDil " + i, () => ec.SetDil(i)));
+        ec.lookback = Many(2, i => Tgl("lookback" + i, canvas, "EventCaller.SetLookBack " + i, () => ec.SetLookBack(i)));
+        ec.bdahacheck = Tgl("birdaha", canvas, "EventCaller.birdahagosterme", ec.birdahagosterme);
         ec.oyunyuzde = Txt("oyunyuzde", canvas);
         ec.oynsure = Txt("oynsure", canvas);
         ec.topkupa = Txt("topkupa", canvas);
@@ -159,6 +165,7 @@ public static class Scenes
         cs.arabafiyattext = Obj("arabafiyat", canvas);
         Txt("arabafiyattext", cs.arabafiyattext.transform);
         cs.votepanel = Obj("oylama", canvas, false);
+        Btn("oylabuton", cs.votepanel.transform, "EventCaller.Votecar");
         cs.buySource = Add<AudioSource>("arabasesi");
         cs.buyclips = Many(4, i => Art<AudioClip>("satinalma" + (i + 1)));
         cs.CarColorText = Obj("arabarengi", canvas);

@@ -2,6 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Ends the level once the car stands on its spot: within 1 unit in x and z and slower than 0.1.
+/// A run ended by a crash stays ended.
 /// </summary>
 public class ParkManager : MonoBehaviour {
 	public static ParkManager instance;
@@ -12,7 +13,7 @@ public class ParkManager : MonoBehaviour {
 		instance = this;
 	}
 	void Update () {
-		if (parketti) {
+		if (parketti || EventCallerOtopark.instance.isdead) {
 			return;
 		}
 		Transform hedef;

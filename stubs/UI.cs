@@ -1,10 +1,12 @@
 // Stand-in for Unity's UI (UnityEngine.UI: Text, Image, Button, Toggle, Slider) and events
-// (UnityEngine.Events): plain values, no drawing; a Button keeps its click listeners.
+// (UnityEngine.Events): plain values, no drawing; a Button keeps its click listeners, a Toggle its
+// value-changed listeners.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public class UnityEvent
@@ -15,6 +17,16 @@ namespace UnityEngine.Events
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray()) call();
+        }
+    }
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0);
         }
     }
 }
@@ -48,7 +60,19 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public bool isOn;
+        bool on;
+        public Events.UnityEvent<bool> onValueChanged = new Events.UnityEvent<bool>();
+        // A new value, set by a click or by code, raises onValueChanged.
+        public bool isOn
+        {
+            get => on;
+            set
+            {
+                if (on == value) return;
+                on = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
     public class Slider : Selectable

@@ -183,6 +183,10 @@ public class GameTests : Oyun
         Assert.False(Find<Button>("sonraki").interactable);
         Assert.True(EventCallerOtopark.instance.isdead);
         Assert.Equal("", Printed(() => Find("engel1").SendMessage("OnCollisionEnter", new Collision(CarSpawner.currcar))));
+        // Parking after the crash doesn't end the level.
+        Park(5);
+        Assert.False(ParkManager.instance.parketti);
+        Assert.False(Find<Button>("sonraki").interactable);
     }
 
     [Fact]
@@ -234,10 +238,14 @@ public class GameTests : Oyun
     {
         Open("OtoparkParkur", 1);
         GameObject key = Find("anahtar");
-        string printed = Printed(() => key.SendMessage("OnTriggerEnter", CarSpawner.currcar.GetComponent<Collider>()));
+        // The host's trigger command, as driving through sends it: nothing for an object without a
+        // collider, nor again once the key's collider is off.
+        Assert.Equal("", Printed(() => Program.Run(new[] { "enter", "anahtar", "golge" })));
+        string printed = Printed(() => Program.Run(new[] { "enter", "anahtar", CarSpawner.currcar.name }));
         Assert.Contains("sound: anahtar", printed);
         Assert.Null(Find("kapi"));
         Assert.False(key.GetComponent<MeshRenderer>().enabled);
+        Assert.Equal("", Printed(() => Program.Run(new[] { "enter", "anahtar", CarSpawner.currcar.name })));
     }
 
     [Fact]

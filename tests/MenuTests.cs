@@ -14,6 +14,7 @@ public class MenuTests : Oyun
         Assert.Equal(1, PlayerPrefs.GetInt("car0"));
         Assert.Equal(14, PlayerPrefs.GetInt("1wheel"));
         Assert.True(Get<EventCaller>().sensorcheck[1].isOn);
+        Assert.False(Get<EventCaller>().sensorcheck[1].interactable);
         Assert.Equal(1, PlayerPrefs.GetInt("oyunagiris"));
         PlayerPrefs.SetInt("sound", 1);
         Load("Menu");
@@ -29,7 +30,6 @@ public class MenuTests : Oyun
         Load("Menu");
         EventCaller ec = Get<EventCaller>();
         ec.soundcheck.isOn = false;
-        ec.ses();
         Assert.Equal(1, PlayerPrefs.GetInt("sound"));
     }
 
@@ -39,18 +39,12 @@ public class MenuTests : Oyun
         Load("Menu");
         EventCaller ec = Get<EventCaller>();
         ec.sensorcheck[2].isOn = true;
-        ec.sensorcs(2);
         Assert.Equal(new[] { false, false, true }, ec.sensorcheck.Select(t => t.isOn));
         Assert.False(ec.sensorcheck[2].interactable);
         Assert.Equal(2, PlayerPrefs.GetInt("sensor"));
         ec.lookback[1].isOn = true;
-        ec.SetLookBack(1);
         Assert.False(ec.lookback[0].isOn);
         Assert.Equal(1, PlayerPrefs.GetInt("lookback"));
-        // A toggle going off calls its handler too, which leaves everything as it was.
-        ec.sensorcheck[0].isOn = false;
-        ec.sensorcs(0);
-        Assert.Equal(2, PlayerPrefs.GetInt("sensor"));
     }
 
     [Fact]
@@ -60,7 +54,6 @@ public class MenuTests : Oyun
         EventCaller ec = Get<EventCaller>();
         Assert.Equal("Play", Find<Text>("playyazi").text);
         ec.dil[1].isOn = true;
-        ec.SetDil(1);
         Assert.Equal(1, PlayerPrefs.GetInt("lan"));
         Assert.False(ec.dil[0].isOn);
         Assert.Equal("Oyna", Find<Text>("playyazi").text);
@@ -82,7 +75,6 @@ public class MenuTests : Oyun
         Load("Menu");
         EventCaller ec = Get<EventCaller>();
         ec.bdahacheck.isOn = true;
-        ec.birdahagosterme();
         Assert.Equal(1, PlayerPrefs.GetInt("birdaha"));
         Load("Menu");
         Assert.Equal(1, PlayerPrefs.GetInt("oyunagiris"));
@@ -177,9 +169,12 @@ public class MenuTests : Oyun
     {
         Load("Menu");
         CarSelect cs = Get<CarSelect>();
+        Selectable vote = Scenes.ui["EventCaller.Votecar"];
+        Assert.False(vote.gameObject.activeInHierarchy);
         cs.SelectCar(-1);
         Assert.True(cs.cars[4].activeSelf);
         Assert.True(cs.votepanel.activeSelf);
+        Assert.True(vote.gameObject.activeInHierarchy);
         Assert.False(cs.Selectbuy[1].activeSelf);
         cs.SelectCar(1);
         Assert.Equal("Sedan", cs.carname.text);
