@@ -174,8 +174,9 @@ public class EventCaller : MonoBehaviour
 
     void Update()
     {
-        // Holding the A key wipes every saved value, including the balance and owned items.
-        if (Input.GetKey(KeyCode.A))
+        // In the editor, holding the A key wipes every saved value, including the balance and owned
+        // items.
+        if (Application.isEditor && Input.GetKey(KeyCode.A))
         {
             PlayerPrefs.DeleteAll();
         }

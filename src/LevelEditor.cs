@@ -56,7 +56,7 @@ public class LevelEditor : MonoBehaviour {
 			currentlevel = leveller [a];
 			lvc = a;
 			findtrailer ();
-			if (MenuLevelEditor.i > 1) {
+			if (MenuLevelEditor.i > 0) {
 				// From level 2 on, the car starts at the previous level's spot, turned 90 degrees
 				// from its facing.
 				currentcar.transform.position = new Vector3 (leveller [a - 1].position.x, leveller [a - 1].position.y + 1, leveller [a - 1].position.z);
@@ -133,6 +133,7 @@ public class LevelEditor : MonoBehaviour {
 		StartCoroutine (FadeRestart ());
 	}
 	IEnumerator FadeRestart () {
+		fadeobj.gameObject.SetActive (true);
 		fadex = 1;
 		// Waits for the screen to go black before moving the car so the jump is hidden.
 		yield return new WaitForSeconds (0.4f);

@@ -113,6 +113,7 @@ public class ReklamInterstitial : MonoBehaviour
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
+                GameObject.FindGameObjectWithTag("reklamuyari").transform.GetChild(1).gameObject.SetActive(false);
                 break;
             case ShowResult.Failed:
                 Debug.LogError("The ad failed to be shown.");
@@ -187,6 +188,7 @@ public class ReklamInterstitial : MonoBehaviour
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
+                GameObject.FindGameObjectWithTag("reklamuyari").transform.GetChild(1).gameObject.SetActive(false);
                 break;
             case ShowResult.Failed:
                 GameObject.FindGameObjectWithTag("reklamuyari").transform.GetChild(1).gameObject.SetActive(false);

@@ -106,14 +106,14 @@ public class attachtrailer : MonoBehaviour
         if (other.gameObject.name == "arka")
         {
             ot = other.gameObject;
-            cj.autoConfigureConnectedAnchor = true;
+            if (!attached) cj.autoConfigureConnectedAnchor = true;
             buton.GetComponent<Button>().onClick.RemoveAllListeners();
             buton.GetComponent<Button>().onClick.AddListener(attach);
            if(!attached) buton.SetActive(true);
 
 
 
-            cd.pos[0] = new Vector3(0, 2.3f, -6);
+            if (!attached) cd.pos[0] = new Vector3(0, 2.3f, -6);
 
         }
         

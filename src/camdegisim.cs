@@ -119,8 +119,7 @@ else
                         {
                             if (t.position.y > Screen.height / 4)
                             {
-                                // Compares y against the screen width, not the height.
-                                if (t.position.y < Screen.width - Screen.height / 4)
+                                if (t.position.y < Screen.height - Screen.height / 4)
                                 {
                                     if (Input.touchCount == 1)
                                     {

@@ -16,8 +16,7 @@ public class rotator : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Lerping euler angles can spin the long way round when an angle wraps past 360.
-        transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, rot, smooth * Time.deltaTime);
+        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(rot), smooth * Time.deltaTime);
         
     }
     /// <summary>

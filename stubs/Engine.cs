@@ -58,6 +58,7 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform = RuntimePlatform.WindowsEditor;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
+        public static bool isEditor => platform == RuntimePlatform.WindowsEditor;
         public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static event Action quitting;
         public static void OpenURL(string url) => Console.WriteLine("open: " + url);

@@ -42,6 +42,8 @@ public class GameTests : Oyun
         Assert.Equal(0, le.yonoku.transform.eulerAngles.z, 1);
         Frames(30);
         Assert.InRange(le.leveller[30].Find("ok").localPosition.z, -8, -7);
+        Open("OtoparkNormal", 1);
+        Assert.Equal(LevelEditor.instance.leveller[0].position + new Vector3(0, 1, 0), CarSpawner.currcar.transform.position);
     }
 
     [Fact]

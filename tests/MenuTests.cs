@@ -94,12 +94,17 @@ public class MenuTests : Oyun
     }
 
     [Fact]
-    public void HoldingAWipesEverySavedValue()
+    public void HoldingAWipesEverySavedValueInTheEditorOnly()
     {
+        Application.platform = RuntimePlatform.Android;
         Load("Menu");
         Input.SetKey(KeyCode.A, true);
         Frames(1);
+        bool kept = PlayerPrefs.HasKey("para");
+        Application.platform = RuntimePlatform.WindowsEditor;
+        Frames(1);
         Input.SetKey(KeyCode.A, false);
+        Assert.True(kept);
         Assert.False(PlayerPrefs.HasKey("para"));
     }
 
@@ -260,6 +265,13 @@ public class MenuTests : Oyun
         Assert.True(cam.rotating);
         Frames(60);
         Assert.Equal(100f / 3, Get<rotator>().transform.eulerAngles.y, 1);
+        // Dragged back past 0, it turns the short way.
+        Input.SetAxis("Mouse X", 1);
+        Get<rotator>().SetRot();
+        Get<rotator>().SetRot();
+        Input.SetAxis("Mouse X", 0);
+        Frames(60);
+        Assert.Equal(360 - 100f / 3, Get<rotator>().transform.eulerAngles.y, 1);
         cam.release();
         Frames(60);
         Assert.False(cam.rotating);
