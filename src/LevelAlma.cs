@@ -66,8 +66,8 @@ public class LevelAlma : MonoBehaviour {
 		}
 		toplamkupa = toplamkupao + toplamkupap;
 		toplamkupasayi = toplamkupa;
-		kso.text = (toplamkupao).ToString ();
-		ksp.text = (toplamkupap).ToString ();
+		kso.text = toplamkupao.ToString ();
+		ksp.text = toplamkupap.ToString ();
 		// Shows levels reached per mode, e.g. saved 4 gives "5".
 		otos.text = (PlayerPrefs.GetInt ("parkc") + 1).ToString ();
 		otop.text = (PlayerPrefs.GetInt ("parkur1") + 1).ToString ();

@@ -172,7 +172,7 @@ public class customization : MonoBehaviour
                     Destroy(carwheels[i].teker[t].transform.GetChild(j).gameObject);
                     
                 }
-                GameObject x = Instantiate(wheels[PlayerPrefs.GetInt(i + "wheel")], carwheels[i].teker[t].transform.position, carwheels[i].teker[t].transform.rotation) as GameObject;
+                GameObject x = Instantiate(wheels[PlayerPrefs.GetInt(i + "wheel")], carwheels[i].teker[t].transform.position, carwheels[i].teker[t].transform.rotation);
                 x.transform.SetParent(carwheels[i].teker[t].transform);
 
             }
@@ -199,7 +199,7 @@ public class customization : MonoBehaviour
                 {
                     Destroy(carwheels[cs.renkmat].teker[i].transform.GetChild(j).gameObject);
                 }
-                GameObject x = Instantiate(wheels[PlayerPrefs.GetInt(cs.renkmat + "wheel")], carwheels[cs.renkmat].teker[i].transform.position, carwheels[cs.renkmat].teker[i].transform.rotation) as GameObject;
+                GameObject x = Instantiate(wheels[PlayerPrefs.GetInt(cs.renkmat + "wheel")], carwheels[cs.renkmat].teker[i].transform.position, carwheels[cs.renkmat].teker[i].transform.rotation);
                 x.transform.SetParent(carwheels[cs.renkmat].teker[i].transform);
             }
         }
@@ -245,7 +245,7 @@ public class customization : MonoBehaviour
             {
                 Destroy(carwheels[cs.renkmat].teker[i].transform.GetChild(j).gameObject);
             }
-            GameObject x = Instantiate(wheels[a], carwheels[cs.renkmat].teker[i].transform.position, carwheels[cs.renkmat].teker[i].transform.rotation) as GameObject;
+            GameObject x = Instantiate(wheels[a], carwheels[cs.renkmat].teker[i].transform.position, carwheels[cs.renkmat].teker[i].transform.rotation);
             x.transform.SetParent(carwheels[cs.renkmat].teker[i].transform);
         }
     }

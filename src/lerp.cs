@@ -71,12 +71,12 @@ public class lerp : MonoBehaviour {
 			self.interactable = !proccesing;
 		}
 		if (lt == lerptype.position) {
-			if (!isApproximate ((Vector3)rectr.anchoredPosition, (Vector3)lerppos)) {
+			if (!isApproximate (rectr.anchoredPosition, lerppos)) {
 				proccesing = true;
 				// Moves a share of smoothness*deltaTime of the remaining gap, e.g. 10*0.016 = 16%
 				// per frame, so motion slows near the end.
 				rectr.anchoredPosition = Vector2.Lerp (rectr.anchoredPosition, lerppos, smoothness * Time.deltaTime);
-			} else if (isApproximate ((Vector3)rectr.anchoredPosition, (Vector3)lerppos) && proccesing) {
+			} else if (isApproximate (rectr.anchoredPosition, lerppos) && proccesing) {
 				rectr.anchoredPosition = lerppos;
 				lastpos = rectr.anchoredPosition;
 				if (activate != null && canbeuse) {
