@@ -61,7 +61,7 @@ public class CarSelect : MonoBehaviour
             // Clips are indexed from car 1, so car 0 must never reach this point. It doesn't,
             // because car 0 is always owned.
             buySource.PlayOneShot(buyclips[i - 1]);
-            int para = PlayerPrefs.GetInt("para"); PlayerPrefs.SetInt("para", para - carfiyat[i]);
+            PlayerPrefs.SetInt("para", PlayerPrefs.GetInt("para") - carfiyat[i]);
             cust.updatepara();
             SelectCar(0);
         }

@@ -292,8 +292,7 @@ public class EventCaller : MonoBehaviour
 
     public void ses()
     {
-        int a = soundcheck.isOn ? 0 : 1;
-        PlayerPrefs.SetInt("sound", a);
+        PlayerPrefs.SetInt("sound", soundcheck.isOn ? 0 : 1);
     }
 
 

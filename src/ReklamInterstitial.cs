@@ -57,7 +57,7 @@ public class ReklamInterstitial : MonoBehaviour
     }
     public void rewardadad() 
     {
-        float yazilmadd = 5f; StartCoroutine(ShowAdWhenReadyRewarded(yazilmadd));
+        StartCoroutine(ShowAdWhenReadyRewarded(5f));
     }
 
     /// <summary>
@@ -100,8 +100,7 @@ public class ReklamInterstitial : MonoBehaviour
                 Debug.Log("The ad was successfully shown.");
                
                 int para = PlayerPrefs.GetInt("para");
-                int random = Random.Range(20, 80);
-                para += random;
+                para += Random.Range(20, 80);
          
                    PlayerPrefs.SetInt("para", para);
                    // Needs a customization object in the scene, or this throws after the coins are
@@ -129,7 +128,7 @@ public class ReklamInterstitial : MonoBehaviour
 
     public void rewardadadgamein()
     {
-        float yazilmadd = 3f; StartCoroutine(ShowAdWhenReadyRewardedgamein(yazilmadd));
+        StartCoroutine(ShowAdWhenReadyRewardedgamein(3f));
     }
 
     /// <summary>
