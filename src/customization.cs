@@ -29,8 +29,8 @@ public class customization : MonoBehaviour
     public wheel[] carwheels;
     public GameObject[] wheels;
     CarSelect cs;
-    int tempa;
-    int tempb;
+    int secilenteker;
+    int secilenvinyl;
     bool satinalmatekermi;
     public AudioSource buyWheel;
     public AudioSource buySpray;
@@ -106,9 +106,9 @@ public class customization : MonoBehaviour
         PlayerPrefs.SetInt("wheel15", 1);
         PlayerPrefs.SetInt("wheel16", 1);
         cs = FindObjectOfType<CarSelect>();
-        // tempa starts as the saved wheel of the car stored under "cari", so isItemBought has a
-        // value to check before any wheel is tapped.
-        tempa = PlayerPrefs.GetInt(PlayerPrefs.GetInt("cari") + "wheel");
+        // secilenteker starts as the saved wheel of the car stored under "cari", so isItemBought has
+        // a value to check before any wheel is tapped.
+        secilenteker = PlayerPrefs.GetInt(PlayerPrefs.GetInt("cari") + "wheel");
         init();
         
             
@@ -215,7 +215,7 @@ public class customization : MonoBehaviour
         {
             a = cs.renkmat + 13;
         }
-        tempa = a;
+        secilenteker = a;
         if (PlayerPrefs.GetInt("wheel" + a.ToString()) == 0)
         {
             // An unowned wheel shows the purchase button, enabled only when the balance covers the
@@ -223,10 +223,11 @@ public class customization : MonoBehaviour
             satinalma.SetActive(true);
             if (PlayerPrefs.GetInt("para") >= ogefiyatteker[a])
             {
-                // Marks the pending purchase as a wheel so buyitem spends on tempa and not tempb.
+                // Marks the pending purchase as a wheel so buyitem spends on secilenteker and not
+                // secilenvinyl.
                 satinalmatekermi = true;
                 satinalma.GetComponent<Button>().interactable = true;
-                tempa = a;
+                secilenteker = a;
             }
             else
             {
@@ -255,8 +256,8 @@ public class customization : MonoBehaviour
     /// </summary>
     public void isItemBought()
     {
-        if (PlayerPrefs.GetInt("wheel" + tempa.ToString()) == 0) { ChangeWheels(-1); }
-        if (PlayerPrefs.GetInt("vinyl" + tempb.ToString()) == 0) { ChangeVinyl(PlayerPrefs.GetInt(cs.renkmat.ToString() + "vinyl")); }
+        if (PlayerPrefs.GetInt("wheel" + secilenteker.ToString()) == 0) { ChangeWheels(-1); }
+        if (PlayerPrefs.GetInt("vinyl" + secilenvinyl.ToString()) == 0) { ChangeVinyl(PlayerPrefs.GetInt(cs.renkmat.ToString() + "vinyl")); }
     }
     /// <summary>
     /// Trusts the flags set by the last ChangeWheels or ChangeVinyl; the button is only enabled
@@ -264,23 +265,23 @@ public class customization : MonoBehaviour
     /// </summary>
     public void buyitem()
     {
-        int x = PlayerPrefs.GetInt("para");
+        int para = PlayerPrefs.GetInt("para");
         if (satinalmatekermi)
         {
-            PlayerPrefs.SetInt("wheel" + tempa.ToString(), 1);
-            PlayerPrefs.SetInt("para", x - ogefiyatteker[tempa]);
+            PlayerPrefs.SetInt("wheel" + secilenteker.ToString(), 1);
+            PlayerPrefs.SetInt("para", para - ogefiyatteker[secilenteker]);
             buyWheel.Play();
             // Calling ChangeWheels again after the flag is set saves the wheel as the car's choice
             // and hides the purchase button.
-            ChangeWheels(tempa);
+            ChangeWheels(secilenteker);
 
         }
         else
         {
-            PlayerPrefs.SetInt("vinyl" + tempb.ToString(), 1);
-            PlayerPrefs.SetInt("para", x - ogefiyatvinyl[tempb]);
+            PlayerPrefs.SetInt("vinyl" + secilenvinyl.ToString(), 1);
+            PlayerPrefs.SetInt("para", para - ogefiyatvinyl[secilenvinyl]);
             buySpray.Play();
-            ChangeVinyl(tempb);
+            ChangeVinyl(secilenvinyl);
         }
         
         paran.text = PlayerPrefs.GetInt("para").ToString();
@@ -292,7 +293,7 @@ public class customization : MonoBehaviour
     /// </summary>
     public void ChangeVinyl(int a)
     {
-        tempb = a;
+        secilenvinyl = a;
         if (PlayerPrefs.GetInt("vinyl" + a.ToString()) == 0)
         {
             satinalma.SetActive(true);
@@ -300,7 +301,7 @@ public class customization : MonoBehaviour
             {
                 satinalmatekermi = false;
                 satinalma.GetComponent<Button>().interactable = true;
-                tempb = a;
+                secilenvinyl = a;
             }
             else
             {
