@@ -47,10 +47,10 @@ public class CarSpawner : MonoBehaviour {
         if (SceneManager.GetActiveScene().name != "Otoparktestsurusu")
         {
             // Needs a ParkManager in every scene except the test drive, or this throws.
-            ParkManager p = FindObjectOfType<ParkManager>();
-            p.car = currcar.GetComponent<Rigidbody>();
+            ParkManager parkManager = FindObjectOfType<ParkManager>();
+            parkManager.car = currcar.GetComponent<Rigidbody>();
           
-                p.temp = currcar.GetComponent<Rigidbody>();
+                parkManager.temp = currcar.GetComponent<Rigidbody>();
             }
 
     }

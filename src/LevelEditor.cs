@@ -137,23 +137,23 @@ public class LevelEditor : MonoBehaviour {
 		fadex = 1;
 		// Waits for the screen to go black before moving the car so the jump is hidden.
 		yield return new WaitForSeconds (0.4f);
-		// x is the previous level index, clamped at 0 for the first level.
-		int x = MenuLevelEditor.i < 1 ? 0 : MenuLevelEditor.i - 1;
+		// onceki is the previous level index, clamped at 0 for the first level.
+		int onceki = MenuLevelEditor.i < 1 ? 0 : MenuLevelEditor.i - 1;
 	
 		int z = a < 1 ? 0 : a - 1;
-		if (x == 0) {
+		if (onceki == 0) {
 			if (currentlevel == leveller [0]) {
 				currentcar.transform.position = new Vector3 (0, 0, 20);
 				currentcar.transform.eulerAngles = new Vector3 (0, 0, 0);
 			}
 			if (currentlevel == leveller [1]) {
-				currentcar.transform.position = new Vector3 (leveller [x].position.x, leveller [x].position.y + 2, leveller [x].position.z);
+				currentcar.transform.position = new Vector3 (leveller [onceki].position.x, leveller [onceki].position.y + 2, leveller [onceki].position.z);
 				currentcar.transform.eulerAngles = new Vector3 (0, leveller[z].eulerAngles.y + 90, 0);
 			}
 		}
-		if (x > 0) {
+		if (onceki > 0) {
 			currentcar.transform.eulerAngles = new Vector3 (leveller[z].eulerAngles.x - 90, leveller [z].eulerAngles.y+90, leveller [z].eulerAngles.z);
-			currentcar.transform.position = new Vector3 (leveller [x].position.x, leveller [x].position.y + 2, leveller [x].position.z);
+			currentcar.transform.position = new Vector3 (leveller [onceki].position.x, leveller [onceki].position.y + 2, leveller [onceki].position.z);
 		}
 		findtrailer ();
 		if (trailer != null) {
