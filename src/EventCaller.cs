@@ -247,10 +247,10 @@ public class EventCaller : MonoBehaviour
         }
         PlayerPrefs.SetInt("lan", a);
         // Every advancedlocalization in the scene is told to redraw in the new language.
-        advancedlocalization[] a1 = FindObjectsOfType<advancedlocalization>();
-        for (int i = 0; i < a1.Length; i++)
+        advancedlocalization[] metinler = FindObjectsOfType<advancedlocalization>();
+        for (int i = 0; i < metinler.Length; i++)
         {
-            a1[i].change();
+            metinler[i].change();
         }
     }
 

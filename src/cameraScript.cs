@@ -7,7 +7,7 @@ public class cameraScript : MonoBehaviour
     public float followspeed;
     Transform pivot;
     public float smooth = 10f;
-    Quaternion tempy;
+    Quaternion startrotation;
     public bool rotating;
     public bool released = true;
     public GameObject[] deactivatedPanels;
@@ -17,7 +17,7 @@ public class cameraScript : MonoBehaviour
     {
        handheld.m_FollowSpeed = followspeed;
         pivot = handheld.transform.parent;
-        tempy = pivot.rotation;
+        startrotation = pivot.rotation;
 
     }
     /// <summary>
@@ -46,14 +46,14 @@ public class cameraScript : MonoBehaviour
         
 
         // Compares the quaternion's y component, not an angle in degrees.
-        if (!ApproxF(pivot.rotation.y, tempy.y)&&released)
+        if (!ApproxF(pivot.rotation.y, startrotation.y)&&released)
         {
            
-            pivot.rotation = Quaternion.Lerp(pivot.rotation, tempy, 10 * Time.deltaTime);
+            pivot.rotation = Quaternion.Lerp(pivot.rotation, startrotation, 10 * Time.deltaTime);
         }
         
        // Once the pivot is back to its start rotation, the drag and release state is cleared.
-       if(ApproxF(pivot.rotation.y, tempy.y))
+       if(ApproxF(pivot.rotation.y, startrotation.y))
         {
          
             rotating = false;
